@@ -1,0 +1,105 @@
+using System;
+using UnityEngine;
+
+[Serializable()]
+public class GegenverkehrTrain : MonoBehaviour
+{
+	public ShowTree tree;
+
+	public FindNearestSplinePoint splinePosA;
+
+	public FindNearestSplinePoint splinePosB;
+
+	public CRSplineFollow follow;
+
+	public CRSplineFollow trainFollow;
+
+	public float maxDistance = 0.1f;
+
+	public float maxDistanceP = 200f;
+
+	public float offset = 15f;
+
+	public float speed = 3f;
+
+	public Transform[] notAround;
+
+	public float forbiddenDistance = 1000f;
+
+	private float distance;
+
+	private float way = -1f;
+
+	public float totalTravelled;
+
+	public float chance = 0.1f;
+
+	public virtual void Awake()
+	{
+		InvokeRepeating("ShowSomeGegenverkehr", 0f, 5f);
+	}
+
+	public virtual void Start()
+	{
+		((Behaviour)this).enabled = false;
+	}
+
+	public virtual void OnEnable()
+	{
+		splinePosA.CalculatePosition();
+		splinePosB.CalculatePosition();
+		distance = splinePosA.p - splinePosB.p;
+		way = distance * offset * 3f;
+		((Behaviour)follow).enabled = true;
+		follow.SetPosition(splinePosA.p - way * 0.3f);
+		tree.show = true;
+		totalTravelled = 0f;
+		bool trainBackwards = ((Component)trainFollow).transform.forward.z <= 0f;
+		bool followBackwards = ((Component)follow).transform.forward.z <= 0f;
+		if (trainBackwards == followBackwards)
+		{
+			((Behaviour)this).enabled = false;
+		}
+	}
+
+	public virtual void OnDisable()
+	{
+		((Behaviour)follow).enabled = false;
+		tree.show = false;
+	}
+
+	public virtual void Update()
+	{
+		float num = distance * speed * UnityEngine.Time.deltaTime;
+		totalTravelled += Mathf.Abs(num);
+		follow.position = follow.position + num;
+		if (totalTravelled >= maxDistance || !(Vector3.Distance(((Component)trainFollow).transform.position, ((Component)follow).transform.position) < maxDistanceP))
+		{
+			((Behaviour)this).enabled = false;
+		}
+	}
+
+	public virtual void ShowSomeGegenverkehr()
+	{
+		if (!StopSettings.IsTrainInAnyStation() && !(UnityEngine.Random.value > chance))
+		{
+			bool flag = false;
+			for (int num = 0; num < notAround.Length; num++)
+			{
+				if (!(Vector3.Distance(notAround[num].position, ((Component)trainFollow).transform.position) > forbiddenDistance))
+				{
+					flag = true;
+					break;
+				}
+			}
+			if (!flag)
+			{
+				((Behaviour)this).enabled = true;
+			}
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable()]
+public class MoveCar : MonoBehaviour
+{
+	public CRSplineFollow follow;
+
+	public float speed = 3f;
+
+	public virtual void Update()
+	{
+		follow.position = follow.position + UnityEngine.Time.deltaTime * speed;
+		if (!(follow.position < 1f))
+		{
+			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}
