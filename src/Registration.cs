@@ -99,12 +99,12 @@ public class Registration : MonoBehaviour
 			UnityEngine.PlayerPrefs.DeleteKey(PREF_HASH_KEY);
 			debug = false;
 		}
+		data = LoadText();
 		if (checkSerial())
 		{
 			Application.LoadLevel(nextLevel);
 			return;
 		}
-		data = LoadText();
 		alpha = 0f;
 		answerCode = -1;
 	}
