@@ -79,7 +79,7 @@ namespace UnityEngine {
 		}
 
 		// Calls the method of that name, if the component has one; one that returns IEnumerator runs as a coroutine.
-		public static void Call (Component c, string method, object arg = null) {
+		internal static void Call (Component c, string method, object arg = null) {
 			try {
 				MethodInfo m;
 				if (!methods.TryGetValue((c.GetType(), method), out m)) {
