@@ -20,8 +20,13 @@ public class CRSpline : MonoBehaviour {
 	public float ClosestPoint (Transform target) {
 		// The curve is sampled in thousandths; the nearest sample wins.
 		float best = 0;
+		float bestDistance = Vector3.Distance(Interpolate(0), target.position);
 		for (int i = 1; i <= 1000; i++) {
-			if (Vector3.Distance(Interpolate(i / 1000f), target.position) < Vector3.Distance(Interpolate(best), target.position)) best = i / 1000f;
+			float distance = Vector3.Distance(Interpolate(i / 1000f), target.position);
+			if (distance < bestDistance) {
+				best = i / 1000f;
+				bestDistance = distance;
+			}
 		}
 		return best;
 	}
