@@ -60,7 +60,6 @@ namespace UnityEngine {
 			Input.up.Clear();
 			if (level < 0) return;
 			foreach (GameObject o in scene.ToArray()) Remove(o);
-			scene.Clear();
 			timers.Clear();
 			coroutines.Clear();
 			touching.Clear();

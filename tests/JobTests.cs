@@ -22,7 +22,7 @@ public class JobTests {
 	}
 	
 	static T Get<T> (string name) where T : Component {
-		return Program.Find(name).GetComponent<T>();
+		return Find(name).GetComponent<T>();
 	}
 	
 	[Fact]
