@@ -32,7 +32,7 @@ public class AutoVerkehr : MonoBehaviour
 	{
 		if (!(UnityEngine.Random.value > chance) && respawnGroup.childCount <= 0 && !(Vector3.Distance(((Component)this).transform.position, trainPos.position) > maxDistance))
 		{
-			StartCoroutine_Auto(Spawn(UnityEngine.Random.Range(1, maxCars)));
+			StartCoroutine_Auto(Spawn(UnityEngine.Random.Range(1, maxCars + 1)));
 		}
 	}
 

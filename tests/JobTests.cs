@@ -77,9 +77,11 @@ public class JobTests {
 	public void CarsDriveTheRoadAndLeave () {
 		Transform car = Find("Cars").transform.GetChild(0);
 		Transform wheel = car.GetChild(0);
+		float turned = wheel.eulerAngles.z;
 		Do("wait 1");
 		Assert.True(car.position.z > -90);
-		Assert.NotEqual(0, wheel.eulerAngles.z);
+		// 360 degrees a second at speed 0.1 to 0.105: the wheel turns 36 to 38 degrees in a second.
+		Assert.InRange(wheel.eulerAngles.z - turned, 35, 39);
 		Do("wait 10");
 		Assert.False(car);
 	}
