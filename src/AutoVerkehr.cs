@@ -24,13 +24,13 @@ public class AutoVerkehr : MonoBehaviour
 
 	public virtual void Start()
 	{
-		onSpline = ((Component)this).GetComponent<CRSpline>();
+		onSpline = GetComponent<CRSpline>();
 		InvokeRepeating("SpawnCars", 0f, 1f);
 	}
 
 	public virtual void SpawnCars()
 	{
-		if (!(UnityEngine.Random.value > chance) && respawnGroup.childCount <= 0 && !(Vector3.Distance(((Component)this).transform.position, trainPos.position) > maxDistance))
+		if (!(UnityEngine.Random.value > chance) && respawnGroup.childCount <= 0 && !(Vector3.Distance(transform.position, trainPos.position) > maxDistance))
 		{
 			StartCoroutine_Auto(Spawn(UnityEngine.Random.Range(1, maxCars + 1)));
 		}
@@ -52,7 +52,7 @@ public class AutoVerkehr : MonoBehaviour
 			f.spline = onSpline;
 			f.Setup();
 			mc.speed = mc.speed + mc.speed * 0.05f * UnityEngine.Random.value;
-			((Behaviour)mc).enabled = true;
+			mc.enabled = true;
 			yield return new WaitForSeconds(UnityEngine.Random.value * 3f);
 		}
 		lock_Spawn = false;

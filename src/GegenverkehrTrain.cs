@@ -41,7 +41,7 @@ public class GegenverkehrTrain : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Behaviour)this).enabled = false;
+		enabled = false;
 	}
 
 	public virtual void OnEnable()
@@ -50,32 +50,32 @@ public class GegenverkehrTrain : MonoBehaviour
 		splinePosB.CalculatePosition();
 		distance = splinePosA.p - splinePosB.p;
 		way = distance * offset * 3f;
-		((Behaviour)follow).enabled = true;
+		follow.enabled = true;
 		follow.SetPosition(splinePosA.p - way * 0.3f);
 		tree.show = true;
 		totalTravelled = 0f;
-		bool trainBackwards = ((Component)trainFollow).transform.forward.z <= 0f;
-		bool followBackwards = ((Component)follow).transform.forward.z <= 0f;
+		bool trainBackwards = trainFollow.transform.forward.z <= 0f;
+		bool followBackwards = follow.transform.forward.z <= 0f;
 		if (trainBackwards == followBackwards)
 		{
-			((Behaviour)this).enabled = false;
+			enabled = false;
 		}
 	}
 
 	public virtual void OnDisable()
 	{
-		((Behaviour)follow).enabled = false;
+		follow.enabled = false;
 		tree.show = false;
 	}
 
 	public virtual void Update()
 	{
-		float num = distance * speed * UnityEngine.Time.deltaTime;
+		float num = distance * speed * Time.deltaTime;
 		totalTravelled += Mathf.Abs(num);
 		follow.position = follow.position + num;
-		if (totalTravelled >= maxDistance || !(Vector3.Distance(((Component)trainFollow).transform.position, ((Component)follow).transform.position) < maxDistanceP))
+		if (totalTravelled >= maxDistance || !(Vector3.Distance(trainFollow.transform.position, follow.transform.position) < maxDistanceP))
 		{
-			((Behaviour)this).enabled = false;
+			enabled = false;
 		}
 	}
 
@@ -86,7 +86,7 @@ public class GegenverkehrTrain : MonoBehaviour
 			bool flag = false;
 			for (int num = 0; num < notAround.Length; num++)
 			{
-				if (!(Vector3.Distance(notAround[num].position, ((Component)trainFollow).transform.position) > forbiddenDistance))
+				if (!(Vector3.Distance(notAround[num].position, trainFollow.transform.position) > forbiddenDistance))
 				{
 					flag = true;
 					break;
@@ -94,7 +94,7 @@ public class GegenverkehrTrain : MonoBehaviour
 			}
 			if (!flag)
 			{
-				((Behaviour)this).enabled = true;
+				enabled = true;
 			}
 		}
 	}

@@ -10,7 +10,7 @@ public class LightControl : MonoBehaviour
 	{
 		for (int num = 0; num < lights.Length; num++)
 		{
-			((Behaviour)lights[num]).enabled = false;
+			lights[num].enabled = false;
 		}
 	}
 
@@ -18,7 +18,7 @@ public class LightControl : MonoBehaviour
 	{
 		for (int num = 0; num < lights.Length; num++)
 		{
-			((Behaviour)lights[num]).enabled = !((Behaviour)lights[num]).enabled;
+			lights[num].enabled = !lights[num].enabled;
 		}
 	}
 

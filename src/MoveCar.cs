@@ -10,10 +10,10 @@ public class MoveCar : MonoBehaviour
 
 	public virtual void Update()
 	{
-		follow.position = follow.position + UnityEngine.Time.deltaTime * speed;
+		follow.position = follow.position + Time.deltaTime * speed;
 		if (!(follow.position < 1f))
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+			Destroy(gameObject);
 		}
 	}
 

@@ -70,7 +70,7 @@ public class NagivationInTrains : MonoBehaviour
 		NavPlayerMap gateway = np.GetClosestRoute();
 		NavPlayerArea areaInTrain = np.GetDynamicArea();
 		
-		route = route.Concat((ICollection)gateway.GetTarget(np.navigation));
+		route = route.Concat(gateway.GetTarget(np.navigation));
 		if (mySeat) route.Add(np.navigation.ConstructTarget(mySeat));
 		else route.Add(areaInTrain.GetTarget(np.navigation));
 		
@@ -99,7 +99,7 @@ public class NagivationInTrains : MonoBehaviour
 		NavPlayerMap gateway = np.GetClosestRoute();
 		NavPlayerMap deathLocation = np.GetClosestLocation();
 		
-		route = route.Concat((ICollection)gateway.GetTarget(np.navigation));
+		route = route.Concat(gateway.GetTarget(np.navigation));
 		
 		Array arr = deathLocation.GetTarget(np.navigation);
 		route = route.Concat(arr);

@@ -15,7 +15,7 @@ public class TurnCarWheels : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		Vector3 val = axis * maxDegreesPerSecond * mc.speed * UnityEngine.Time.deltaTime;
+		Vector3 val = axis * maxDegreesPerSecond * mc.speed * Time.deltaTime;
 		if (!RuntimeServices.EqualityOperator((object)val, (object)0))
 		{
 			for (int num = 0; num < wheels.Length; num++)
