@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable()]
 public class TurnCarWheels : MonoBehaviour
@@ -15,12 +14,12 @@ public class TurnCarWheels : MonoBehaviour
 
 	public virtual void LateUpdate()
 	{
-		Vector3 val = axis * maxDegreesPerSecond * mc.speed * Time.deltaTime;
-		if (!RuntimeServices.EqualityOperator((object)val, (object)0))
+		Vector3 turn = axis * maxDegreesPerSecond * mc.speed * Time.deltaTime;
+		if (turn.sqrMagnitude > 0)
 		{
-			for (int num = 0; num < wheels.Length; num++)
+			for (int i = 0; i < wheels.Length; i++)
 			{
-				wheels[num].Rotate(val);
+				wheels[i].Rotate(turn);
 			}
 		}
 	}

@@ -5,7 +5,6 @@ using System.Collections;
 namespace Boo.Lang.Runtime {
 	public static class RuntimeServices {
 		public static string op_Addition (string a, object b) { return a + b; }
-		public static bool EqualityOperator (object a, object b) { return Equals(a, b); }
 	}
 }
 
