@@ -30,7 +30,7 @@ public class AutoVerkehr : MonoBehaviour
 
 	public virtual void SpawnCars()
 	{
-		if (!(UnityEngine.Random.value > chance) && respawnGroup.childCount <= 0 && !(Vector3.Distance(transform.position, trainPos.position) > maxDistance))
+		if (UnityEngine.Random.value <= chance && respawnGroup.childCount <= 0 && Vector3.Distance(transform.position, trainPos.position) <= maxDistance)
 		{
 			StartCoroutine_Auto(Spawn(UnityEngine.Random.Range(1, maxCars + 1)));
 		}

@@ -15,12 +15,12 @@ public class ForcePlace : MonoBehaviour {
 	public void Start () {
 		// Only direct children of seatsFrom count as seats.
 		Transform[] all = seatsFrom.GetComponentsInChildren<Transform>();
-		Array foo = new Array();
+		Array directChildren = new Array();
 		foreach (Transform a in all) {
 			if (a == seatsFrom) continue;
-			if (a.parent == seatsFrom) foo.Add(a);
+			if (a.parent == seatsFrom) directChildren.Add(a);
 		}
-		seats = foo.ToBuiltin(typeof(Transform)) as Transform[];
+		seats = directChildren.ToBuiltin(typeof(Transform)) as Transform[];
 		
 		// Passengers are checked every half second.
 		InvokeRepeating("CorrectAllPassengers", 0, 0.5f);

@@ -70,10 +70,10 @@ public class GegenverkehrTrain : MonoBehaviour
 
 	public virtual void Update()
 	{
-		float num = distance * speed * Time.deltaTime;
-		totalTravelled += Mathf.Abs(num);
-		follow.position = follow.position + num;
-		if (totalTravelled >= maxDistance || !(Vector3.Distance(trainFollow.transform.position, follow.transform.position) < maxDistanceP))
+		float step = distance * speed * Time.deltaTime;
+		totalTravelled += Mathf.Abs(step);
+		follow.position = follow.position + step;
+		if (totalTravelled >= maxDistance || Vector3.Distance(trainFollow.transform.position, follow.transform.position) >= maxDistanceP)
 		{
 			enabled = false;
 		}
@@ -81,18 +81,18 @@ public class GegenverkehrTrain : MonoBehaviour
 
 	public virtual void ShowSomeGegenverkehr()
 	{
-		if (!StopSettings.IsTrainInAnyStation() && !(UnityEngine.Random.value > chance))
+		if (!StopSettings.IsTrainInAnyStation() && UnityEngine.Random.value <= chance)
 		{
-			bool flag = false;
-			for (int num = 0; num < notAround.Length; num++)
+			bool trainNearby = false;
+			for (int i = 0; i < notAround.Length; i++)
 			{
-				if (!(Vector3.Distance(notAround[num].position, trainFollow.transform.position) > forbiddenDistance))
+				if (Vector3.Distance(notAround[i].position, trainFollow.transform.position) <= forbiddenDistance)
 				{
-					flag = true;
+					trainNearby = true;
 					break;
 				}
 			}
-			if (!flag)
+			if (!trainNearby)
 			{
 				enabled = true;
 			}

@@ -8,17 +8,17 @@ public class LightControl : MonoBehaviour
 
 	public virtual void Start()
 	{
-		for (int num = 0; num < lights.Length; num++)
+		for (int i = 0; i < lights.Length; i++)
 		{
-			lights[num].enabled = false;
+			lights[i].enabled = false;
 		}
 	}
 
 	public virtual void Click()
 	{
-		for (int num = 0; num < lights.Length; num++)
+		for (int i = 0; i < lights.Length; i++)
 		{
-			lights[num].enabled = !lights[num].enabled;
+			lights[i].enabled = !lights[i].enabled;
 		}
 	}
 

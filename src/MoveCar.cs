@@ -11,7 +11,7 @@ public class MoveCar : MonoBehaviour
 	public virtual void Update()
 	{
 		follow.position = follow.position + Time.deltaTime * speed;
-		if (!(follow.position < 1f))
+		if (follow.position >= 1f)
 		{
 			Destroy(gameObject);
 		}
