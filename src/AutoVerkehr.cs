@@ -57,8 +57,4 @@ public class AutoVerkehr : MonoBehaviour
 		}
 		lock_Spawn = false;
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -98,8 +98,4 @@ public class GegenverkehrTrain : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -21,8 +21,4 @@ public class LightControl : MonoBehaviour
 			lights[i].enabled = !lights[i].enabled;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -16,8 +16,4 @@ public class MoveCar : MonoBehaviour
 			Destroy(gameObject);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

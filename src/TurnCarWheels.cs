@@ -23,8 +23,4 @@ public class TurnCarWheels : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
